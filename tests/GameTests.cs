@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,6 +17,22 @@ public class GameTests
 
     static void Run(params string[] commands) => Array.ForEach(commands, Program.Run);
 
+    static void AssertAt(string position) => Assert.Equal(position, Program.Player.transform.position.ToString());
+
+    static bool Reroll()
+    {
+        Program.Generator.SetActive(false);
+        Program.Generator.SetActive(true);
+        return Program.Generator.GetComponent<AnomaryGenerator>().Anomary;
+    }
+
+    static void Roll(bool anomaly)
+    {
+        while (Reroll() != anomaly)
+        {
+        }
+    }
+
     [Fact]
     public void LeftClickOnTitlePlaysIntroThenLoadsGameScene()
     {
@@ -30,5 +47,85 @@ public class GameTests
         }
         Run("wait 1");
         Assert.Equal("GameScene", PlayerLoop.scene);
+    }
+
+    [Fact]
+    public void WalkingFollowsTheAxesButNotWhileLoading()
+    {
+        Start("GameScene");
+        Run("move 0 1 1");
+        AssertAt("(-0.07, -0.18, -1.97)");
+        Run("rclick", "move 0 1 1");
+        AssertAt("(-0.07, -0.18, -3.97)");
+    }
+
+    [Fact]
+    public void LookingTurnsTheCameraAndWalkingFollowsIt()
+    {
+        Start("GameScene");
+        Run("look 90 0", "move 0 1 1");
+        AssertAt("(1.93, -0.18, -3.97)");
+    }
+
+    [Fact]
+    public void PromptsShowOnlyInsideTheirAreas()
+    {
+        Start("GameScene");
+        Run("move 1 0 1");
+        Assert.True(Program.Suit.activeSelf);
+        Run("move -1 0 1", "move 0 1 1");
+        Assert.False(Program.Suit.activeSelf);
+        Assert.True(Program.Exit.activeSelf);
+        Run("move 0 -1 1");
+        Assert.False(Program.Exit.activeSelf);
+    }
+
+    [Theory]
+    [InlineData("move 0 1 1", false)]
+    [InlineData("move 1 0 1", true)]
+    public void RightAnswerAtDoorOrChairAddsOneAndAWrongOneResets(string walk, bool anomaly)
+    {
+        Start("GameScene");
+        SuitController.count = 1;
+        Roll(anomaly);
+        Run(walk, "rclick");
+        Assert.Equal(2, SuitController.count);
+        AssertAt("(-0.07, -0.18, -3.97)");
+        Assert.Equal("sign 2", Program.Sign.GetTexture("_MainTex").name);
+        Run("wait 7");
+        Assert.False(Program.Suit.activeSelf || Program.Exit.activeSelf || ExitController._isLoading);
+        Roll(!anomaly);
+        Run(walk, "rclick");
+        Assert.Equal(0, SuitController.count);
+    }
+
+    [Theory]
+    [InlineData("move 0 1 1", false)]
+    [InlineData("move 1 0 1", true)]
+    public void NinthRightAnswerLoadsClearSceneAndCountStartsAgain(string walk, bool anomaly)
+    {
+        Start("GameScene");
+        SuitController.count = 8;
+        Roll(anomaly);
+        Run(walk, "rclick");
+        Assert.Equal("ClearScene", PlayerLoop.scene);
+        Assert.Equal(0, SuitController.count);
+    }
+
+    [Fact]
+    public void EachRollHoldsAtMostOneAnomalyAndNoneOnTheFirstLoop()
+    {
+        Start("GameScene");
+        string State() => Camera.main.farClipPlane + Program.Button.GetTexture("_MainTex").name + string.Concat(Program.Corridor
+            .Select(o => $"{o.activeSelf}{o.transform.rotation.eulerAngles}{o.transform.localScale}{o.transform.position}"));
+        var corridor = State();
+        var seen = new HashSet<string>();
+        for (int i = 0; i < 400; i++)
+        {
+            SuitController.count = i < 30 ? 0 : 1;
+            Assert.Equal(Reroll() && i >= 30, State() != corridor);
+            seen.Add(State());
+        }
+        Assert.Equal(10, seen.Count);
     }
 }
