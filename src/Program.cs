@@ -81,10 +81,8 @@ public static class Program
         var answer = new object[] { "_material", Sign, "textures2D", signs, "Anomary", Generator, "AnomaryGenerator", generator,
             "BackGround", Make("BackGround").AddComponent<Image>(), "_Text", Make("FadeText").AddComponent<Text>() };
         Suit = Make("ChairPrompt", ui.transform);
-        var fade = Add<ExitController>(Suit, "enabled", false);
-        Add<SuitController>(Suit, answer.Concat(new object[] { "_ExitController", fade }).ToArray());
         Exit = Make("ExitPrompt", ui.transform);
-        Add<ExitController>(Exit, answer);
+        Add<SuitController>(Suit, answer.Append("_ExitController").Append(Add<ExitController>(Exit, answer)).ToArray());
         Suit.SetActive(false);
         Exit.SetActive(false);
         foreach (var (tag, x, z) in new[] { ("Chair", 1.93f, -3.97f), ("Exitdoor", -0.07f, -1.97f) })

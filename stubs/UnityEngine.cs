@@ -58,7 +58,7 @@ namespace UnityEngine
         public bool activeSelf = true;
         public Transform transform;
         public List<Component> components = new();
-        internal IEnumerable<MonoBehaviour> scripts => components.OfType<MonoBehaviour>().Where(b => b.enabled);
+        internal IEnumerable<MonoBehaviour> scripts => components.OfType<MonoBehaviour>();
         public GameObject(string name)
         {
             this.name = name;
@@ -125,7 +125,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
-        public bool enabled = true;
         HashSet<string> done = new();
         internal void Send(string message, params object[] args) => GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
         internal void Once(string message)

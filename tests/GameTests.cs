@@ -10,7 +10,6 @@ public class GameTests
     static void Start(string scene)
     {
         SuitController.count = 0;
-        ExitController._isLoading = false;
         Program.Load(scene);
         Run("wait 0");
     }
@@ -39,7 +38,8 @@ public class GameTests
         Start("TitleScene");
         var graphics = GameObject.all.Select(g => g.GetComponent<Graphic>()).Where(g => g != null).ToList();
         Assert.Equal(0, graphics[0].color.a);
-        Run("click", "wait 2");
+        Input.buttons[0] = true;
+        Run("wait 2", "click");
         for (int i = 1; i <= 5; i++)
         {
             Assert.Equal(new[] { 0, i }, Enumerable.Range(0, 6).Where(j => graphics[j].color.a > 0.5f));
@@ -88,7 +88,7 @@ public class GameTests
         Start("GameScene");
         SuitController.count = 1;
         Roll(anomaly);
-        Run(walk, "rclick");
+        Run(walk, "rclick", "rclick");
         Assert.Equal(2, SuitController.count);
         AssertAt("(-0.07, -0.18, -3.97)");
         Assert.Equal("sign 2", Program.Sign.GetTexture("_MainTex").name);
@@ -110,6 +110,8 @@ public class GameTests
         Run(walk, "rclick");
         Assert.Equal("ClearScene", PlayerLoop.scene);
         Assert.Equal(0, SuitController.count);
+        Start("GameScene");
+        Assert.False(ExitController._isLoading);
     }
 
     [Fact]

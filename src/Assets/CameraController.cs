@@ -11,7 +11,7 @@ public class CameraController : MonoBehaviour
     {
         _transform = transform;
     }
-    private void FixedUpdate()
+    private void Update()
     {
         if (ExitController._isLoading == false)
         {

@@ -25,7 +25,7 @@ public class ExitController : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetMouseButtonDown(1))
+        if (Input.GetMouseButtonDown(1) && !_isLoading)
         {
             Mouse = true;
         }
@@ -54,10 +54,10 @@ public class ExitController : MonoBehaviour
             _material.SetTexture("_MainTex", textures2D[SuitController.count]);
             Anomary.SetActive(true);
             Mouse = false;
-            StartCoroutine(Fade(BackGround, _Text));
+            StartCoroutine(Fade(BackGround, _Text, gameObject));
         }
     }
-    public IEnumerator Fade(Image _BackGround, Text _Text)
+    public IEnumerator Fade(Image _BackGround, Text _Text, GameObject _Prompt)
     {
         _isLoading = true;
 
@@ -91,6 +91,6 @@ public class ExitController : MonoBehaviour
         _BackGround.color = BackColor;
         _Text.color = TextColor;
 
-        this.gameObject.SetActive(false);
+        _Prompt.SetActive(false);
     }
 }

@@ -9,7 +9,7 @@ public class GameStartController : MonoBehaviour
     [SerializeField] Image image;
     private void Update()
     {
-        if (Input.GetMouseButton(0))
+        if (Input.GetMouseButtonDown(0))
         {
             StartCoroutine(Scene());
         }

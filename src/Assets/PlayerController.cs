@@ -23,6 +23,7 @@ public class PlayerController : MonoBehaviour
     private void OnEnable()
     {
         Application.targetFrameRate = 60;
+        ExitController._isLoading = false;
         Cursor.visible = false;
         Cursor.lockState = CursorLockMode.Locked;
     }

@@ -28,7 +28,7 @@ public class SuitController : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetMouseButtonDown(1))
+        if (Input.GetMouseButtonDown(1) && !ExitController._isLoading)
         {
             Mouse = true;
         }
@@ -54,7 +54,7 @@ public class SuitController : MonoBehaviour
             _material.SetTexture("_MainTex", textures2D[count]);
             Anomary.SetActive(true);
             Mouse = false;
-            StartCoroutine(_ExitController.Fade(BackGround, _Text));
+            StartCoroutine(_ExitController.Fade(BackGround, _Text, gameObject));
         }
     }
 
