@@ -66,7 +66,7 @@ public class ExitController : MonoBehaviour
 
         for (int count = 0; count <= 100; count++)
         {
-            _BackGround.color = _BackGround.color + new Color(0, 0, 0, 0.03f); ;
+            _BackGround.color = _BackGround.color + new Color(0, 0, 0, 0.03f);
             PanelTest = _BackGround.color;
 
 

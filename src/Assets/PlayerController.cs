@@ -61,7 +61,7 @@ public class PlayerController : MonoBehaviour
         {
             _characterController.enabled = false;
             this.transform.position = new Vector3(-0.07f, -0.177f, -3.97f);
-            this.transform.GetChild(0).transform.rotation = Quaternion.identity;
+            this.transform.GetChild(0).rotation = Quaternion.identity;
             _characterController.enabled = true;
             Anomary.SetActive(false);
         }
