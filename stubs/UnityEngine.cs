@@ -195,7 +195,6 @@ namespace UnityEngine
         internal static bool[] last = new bool[3];
         public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
         public static float GetAxisRaw(string axisName) => Math.Sign(GetAxis(axisName));
-        public static bool GetMouseButton(int button) => buttons[button];
         public static bool GetMouseButtonDown(int button) => buttons[button] && !last[button];
     }
 
